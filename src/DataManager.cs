@@ -50,6 +50,7 @@ public class DataManager : SingletonMono<DataManager>
     public void Init(System.Action _callback)
     {
         LoadSaveGameData();
+        CheckResetNewDay();
         if (_callback != null)
             _callback();
     }

@@ -145,14 +145,29 @@ public class GameManager : SingletonMono<GameManager>
         map = UnityEngine.Random.Range(0, ConfigDataManager.configBattleMap.records.Count);
     }
 
+    /// <summary>
+    /// The fight reports a win. In survival the beaten enemy is counted and the next one drawn, and the
+    /// run goes on to the next fight until it ends.
+    /// </summary>
     public void PlayerWin()
     {
-
+        isWin = true;
+        if (gameMode == GameMode.SURVIVAL)
+        {
+            NextEnemy();
+            if (!CheckEndSurvivalMode())
+            {
+                SingletonMono<InGameManager>.I.ChangeScene();
+                return;
+            }
+        }
+        ViewManager.SwitchView(ViewIndex.RewardView);
     }
 
     public void PlayerLose()
     {
-        
+        isWin = false;
+        ViewManager.SwitchView(ViewIndex.RewardView);
     }
 
     public void NextEnemy()

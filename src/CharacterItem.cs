@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// One fighter card in the versus picker.
+/// </summary>
+public class CharacterItem : MonoBehaviour
+{
+	public Button BTN_CHOOSE;
+	public Image IMG_FIGHTER;
+	public GameObject OBJ_CHOOSED;
+	public GameObject OBJ_LOCK;
+
+	public void SetChoosed (bool isChoosed)
+	{
+		OBJ_CHOOSED.SetActive (isChoosed);
+	}
+
+	public void ShowData (string image, bool isLocked)
+	{
+		IMG_FIGHTER.sprite = Resources.Load<Sprite> (string.Format ("UI/Intro/{0}", image));
+		OBJ_LOCK.SetActive (isLocked);
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The dialogs; each is the object of the same name.
+/// </summary>
+public enum DialogIndex
+{
+    MessageDialog
+}

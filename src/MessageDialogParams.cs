@@ -1,0 +1,4 @@
+public class MessageDialogParams : ViewParams
+{
+    public string msg;
+}

@@ -1,0 +1,6 @@
+public enum MusicIndex
+{
+    MAIN,
+    ARCADE,
+    VERUS
+}
