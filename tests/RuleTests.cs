@@ -156,6 +156,19 @@ public class RuleTests
     }
 
     [Fact]
+    public void OnlyTheFirstSoundOfAnIndexPlays()
+    {
+        Boot();
+        Scenes.Build();
+        var audio = SingletonMono<AudioManager>.I;
+        audio.sounds = audio.sounds.Append(new MenuSound { soundIndex = MenuSoundIndex.CLICK, clip = new AudioClip { name = "second" } }).ToArray();
+        Run();
+        audio.PlaySound(MenuSoundIndex.CLICK);
+        Assert.Contains("audio: play CLICK", Output.ToString());
+        Assert.DoesNotContain("second", Output.ToString());
+    }
+
+    [Fact]
     public void SoundFadesOutAndStopsUnlessPlayedAgain()
     {
         Boot();
