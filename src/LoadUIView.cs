@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class LoadUIView : MonoBehaviour
 {
-    public void StartoadView(System.Action callback)
+    public void StartLoadView(System.Action callback)
     {
         gameObject.SetActive(true);
         if (callback != null) callback();

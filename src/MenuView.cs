@@ -42,7 +42,7 @@ public class MenuView : View
 	private void Open (ViewIndex index)
 	{
 		SingletonMono<AudioManager>.I.PlaySound (MenuSoundIndex.CLICK);
-		SingletonMono<GlobalGUI>.I.loadUIView.StartoadView (delegate {
+		SingletonMono<GlobalGUI>.I.loadUIView.StartLoadView (delegate {
 			ViewManager.SwitchView (index);
 		});
 	}

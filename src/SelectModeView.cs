@@ -120,11 +120,11 @@ public class SelectModeView : View
 		// Normal and survival go to the arcade screen; every other mode goes to the fighter
 		// picker.
 		if (currentGameMode == GameMode.NORMAL || currentGameMode == GameMode.SURVIVAL) {
-			SingletonMono<GlobalGUI>.I.loadUIView.StartoadView (delegate {
+			SingletonMono<GlobalGUI>.I.loadUIView.StartLoadView (delegate {
 				ViewManager.SwitchView (ViewIndex.ArcadeView);
 			});
 		} else {
-			SingletonMono<GlobalGUI>.I.loadUIView.StartoadView (delegate {
+			SingletonMono<GlobalGUI>.I.loadUIView.StartLoadView (delegate {
 				ViewManager.SwitchView (ViewIndex.VersusView);
 			});
 		}
@@ -133,7 +133,7 @@ public class SelectModeView : View
 	public void OnBack()
 	{
 		SingletonMono<AudioManager>.I.PlaySound (MenuSoundIndex.BACK);
-		SingletonMono<GlobalGUI>.I.loadUIView.StartoadView (delegate {
+		SingletonMono<GlobalGUI>.I.loadUIView.StartLoadView (delegate {
 			ViewManager.BackEmptyWithView (ViewIndex.MenuView);
 		});
 	}

@@ -59,7 +59,7 @@ public class SettingView : View
 	public void OnCredit()
 	{
 		SingletonMono<AudioManager>.I.PlaySound (MenuSoundIndex.CLICK);
-		SingletonMono<GlobalGUI>.I.loadUIView.StartoadView (delegate {
+		SingletonMono<GlobalGUI>.I.loadUIView.StartLoadView (delegate {
 			ViewManager.SwitchView (ViewIndex.CreditView);
 		});
 	}
@@ -67,7 +67,7 @@ public class SettingView : View
 	public void OnClose()
 	{
 		SingletonMono<AudioManager>.I.PlaySound (MenuSoundIndex.BACK);
-		SingletonMono<GlobalGUI>.I.loadUIView.StartoadView (delegate {
+		SingletonMono<GlobalGUI>.I.loadUIView.StartLoadView (delegate {
 			ViewManager.BackEmptyWithView (ViewIndex.MenuView);
 		});
 	}

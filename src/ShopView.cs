@@ -145,7 +145,7 @@ public class ShopView : View
 	public void OnIAP()
 	{
 		SingletonMono<AudioManager>.I.PlaySound (MenuSoundIndex.CHOOSE);
-		SingletonMono<GlobalGUI>.I.loadUIView.StartoadView (delegate {
+		SingletonMono<GlobalGUI>.I.loadUIView.StartLoadView (delegate {
 			ViewManager.SwitchView (ViewIndex.IAPShopView);
 		});
 	}
@@ -153,7 +153,7 @@ public class ShopView : View
 	public void OnBack()
 	{
 		SingletonMono<AudioManager>.I.PlaySound (MenuSoundIndex.BACK);
-		SingletonMono<GlobalGUI>.I.loadUIView.StartoadView (delegate {
+		SingletonMono<GlobalGUI>.I.loadUIView.StartLoadView (delegate {
 			ViewManager.BackEmptyWithView (ViewIndex.MenuView);
 		});
 	}

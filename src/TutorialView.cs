@@ -73,7 +73,7 @@ public class TutorialView : View
 	public void OnBack ()
 	{
 		SingletonMono<AudioManager>.I.PlaySound (MenuSoundIndex.BACK);
-		SingletonMono<GlobalGUI>.I.loadUIView.StartoadView (delegate {
+		SingletonMono<GlobalGUI>.I.loadUIView.StartLoadView (delegate {
 			ViewManager.BackEmptyWithView (ViewIndex.MenuView);
 		});
 	}

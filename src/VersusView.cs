@@ -168,7 +168,7 @@ public class VersusView : View
 		// Back while player one chooses leaves the screen; while player two chooses it only
 		// returns to player one's turn.
 		if (p1Choose) {
-			SingletonMono<GlobalGUI>.I.loadUIView.StartoadView (delegate {
+			SingletonMono<GlobalGUI>.I.loadUIView.StartLoadView (delegate {
 				ViewManager.SwitchView (ViewIndex.SelectModeView);
 			});
 		} else {
