@@ -8,10 +8,10 @@ public class DetectCheat : MonoBehaviour
     private void Start()
     {
         // On a detected injection the cheat mask is shown; play is not stopped here.
-        InjectionDetector.StartDetection(OnDectectCheated);
+        InjectionDetector.StartDetection(OnDetectCheated);
     }
 
-    void OnDectectCheated()
+    void OnDetectCheated()
     {
         SingletonMono<GlobalGUI>.I.cheatMask.SetActive(true);
     }

@@ -187,7 +187,7 @@ public class GameManager : SingletonMono<GameManager>
         defaultViewIndex = ViewIndex.PrepareFightView;
     }
 
-    public void ResetVernusMatch()
+    public void ResetVersusMatch()
     {
         currentHP = 0;
         arcadeLastEnemy.Clear();

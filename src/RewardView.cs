@@ -159,7 +159,7 @@ public class RewardView : View
 		// Versus needs its own reset so both picked fighters carry over to the rematch.
 		if(SingletonMono<GameManager>.I.gameMode == GameMode.VERSUS)
 		{
-			SingletonMono<GameManager>.I.ResetVernusMatch ();
+			SingletonMono<GameManager>.I.ResetVersusMatch ();
 		}
 		else
 		{

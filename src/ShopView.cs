@@ -77,7 +77,7 @@ public class ShopView : View
 				item.BTN_UNLOCK.onClick.RemoveAllListeners ();
 				item.BTN_UNLOCK.onClick.AddListener (delegate() {
 					SingletonMono<AudioManager>.I.PlaySound(MenuSoundIndex.CHOOSE);
-					UnlocFighter (fighterIndex);
+					UnlockFighter (fighterIndex);
 				});
 
 				item.LBL_PRICE.text = string.Format ("x{0}", fighterList [i].unlock_price);
@@ -111,7 +111,7 @@ public class ShopView : View
 		}
 	}
 
-	private void UnlocFighter (int fighterIndex)
+	private void UnlockFighter (int fighterIndex)
 	{
 		var fighterConfig = ConfigDataManager.configFighter.records [fighterIndex];
 		// The price is checked here; the shop shows a message instead of unlocking when coins fall
