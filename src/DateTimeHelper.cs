@@ -9,10 +9,10 @@ public class DateTimeHelper
 	public static int TimeEndOfDay ()
 	{
 		DateTime today = DateTime.Now;
-		DateTime tomorrow = new DateTime(today.Year, today.Month, today.Day, 23, 59, 59, 999);
-		TimeSpan sinceQuiet = tomorrow - today;
+		DateTime endOfDay = new DateTime(today.Year, today.Month, today.Day, 23, 59, 59, 999);
+		TimeSpan untilEndOfDay = endOfDay - today;
 
 		// The fractional part is dropped by the cast, so the result can be 0 in the last second.
-		return (int)sinceQuiet.TotalSeconds;
+		return (int)untilEndOfDay.TotalSeconds;
 	}
 }

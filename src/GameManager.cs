@@ -103,9 +103,9 @@ public class GameManager : SingletonMono<GameManager>
     {
         // Picks a random AI level among those configured for the current difficulty; an empty list
         // makes the index out of range.
-        var _count = ConfigDataManager.configAI.GetAiLevel((int)gameDifficult);
-        var _id = UnityEngine.Random.Range(0, _count.Count);
-        enemyAILv = _count[_id].id;
+        var _aiLevels = ConfigDataManager.configAI.GetAiLevel((int)gameDifficult);
+        var _index = UnityEngine.Random.Range(0, _aiLevels.Count);
+        enemyAILv = _aiLevels[_index].id;
     }
 
     void RandomNewEnemy()
