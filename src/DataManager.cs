@@ -19,12 +19,11 @@ public class DataManager : SingletonMono<DataManager>
         get
         {
             // Any stored value other than 1 counts as off; a missing key defaults to on.
-            return PlayerPrefs.GetInt("SoundOn", 1) == 1 ? true : false;
+            return PlayerPrefs.GetInt("SoundOn", 1) == 1;
         } 
         set
         {
-            int _value = value ? 1 : 0;
-            PlayerPrefs.SetInt("SoundOn", _value);
+            PlayerPrefs.SetInt("SoundOn", value ? 1 : 0);
         }
     }
 
@@ -32,12 +31,11 @@ public class DataManager : SingletonMono<DataManager>
     {
         get
         {
-            return PlayerPrefs.GetInt("MusicOn", 1) == 1 ? true : false;
+            return PlayerPrefs.GetInt("MusicOn", 1) == 1;
         }
         set
         {
-            int _value = value ? 1 : 0;
-            PlayerPrefs.SetInt( "MusicOn", _value);
+            PlayerPrefs.SetInt( "MusicOn", value ? 1 : 0);
         }
     }
     public int zeni => saveData.zeni;

@@ -58,7 +58,7 @@ public class RewardView : View
 
 		} else {
 			// On a loss the bonus comes from the match total instead of the perfect-win rule.
-			bonus = (int)SingletonMono<GameManager>.I.totalBonus;
+			bonus = SingletonMono<GameManager>.I.totalBonus;
 			reward = SingletonMono<GameManager>.I.GetZenieReward ();
 
 			// A survival run that earned any coins is treated like a win for claiming; a zero
@@ -119,7 +119,7 @@ public class RewardView : View
 
 		// Example: reward 20 with perfect bonus 5 adds 25 coins; after a finished ad both double
 		// and 50 are added.
-		var reward = (int)this.reward + bonus;
+		var reward = this.reward + bonus;
 
 		SingletonMono<DataManager>.I.AddZeni (reward);
 
